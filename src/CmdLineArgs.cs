@@ -111,16 +111,15 @@ namespace ElfViewerConsole
             else
             {
                 String filename = args[0];
+                // FileName is set whenever a file is named, so a missing file can be reported.
+                // InvalidArg is set only on an INVALID result and stays null otherwise.
+                FileName = filename;
                 if (!File.Exists(filename))
                 {
                     result = CMDLINEARGS_RESULT.CMDLINEARGS_FILENOTFOUND;
                 }
                 else
                 {
-                    // FileName is set only when the file exists. InvalidArg is set only on an
-                    // INVALID result, and both stay null otherwise.
-                    FileName = filename;
-
                     // Stops at the first unknown option and reports only that one. Options already
                     // set stay active but are not used.
                     for (var argIdx=1; argIdx<args.Length; ++argIdx)

@@ -102,6 +102,19 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
         }
 
         /// <summary>
+        /// Reads an address, offset or size field at the reader's position: 8 bytes in a 64-bit
+        /// file, 4 bytes shown as 8 hex digits in a 32-bit file.
+        /// </summary>
+        internal ELFElem64 ReadWordElem(IFileAccess fDataReader, string name)
+        {
+            if (Is64Bit())
+            {
+                return new ELFElem64(fDataReader.Position, fDataReader.ReadUInt64(), name);
+            }
+            return new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), name, ELFLengthEnum.WORD);
+        }
+
+        /// <summary>
         /// False both before loading and when the header offsets point past the end of the file.
         /// </summary>
         public bool ExistsProgramHeaderTable()

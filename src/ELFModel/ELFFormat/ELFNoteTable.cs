@@ -47,9 +47,9 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
 
             ElfFile.FileData.Position = (uint)sectionStart;
 
-            // At least 24 bytes must remain: 12 for the three size and type words, with room left
-            // for a minimal name and descriptor.
-            while ((ulong)ElfFile.FileData.Position + 24 <= sectionEnd)
+            // At least the 12 bytes of the three size and type words must remain; the name and
+            // descriptor are checked against the section end right after.
+            while ((ulong)ElfFile.FileData.Position + 12 <= sectionEnd)
             {
                 uint namesz = ElfFile.FileData.ReadUInt32();
                 uint descrsz = ElfFile.FileData.ReadUInt32();

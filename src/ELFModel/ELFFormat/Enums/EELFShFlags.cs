@@ -103,4 +103,32 @@ namespace ElfViewerConsole.ELFModel.ELFFormat.Enums
         [Description("Reserved processor-specific bit mask")]
         SHF_MASKPROC         = 0xf0000000	
     }
+
+    /// <summary>
+    /// Shows section flags as one letter each, in the manner of readelf's key.
+    /// </summary>
+    static class EELFShFlagsExtension
+    {
+        private static readonly (EELFShFlags Flag, char Letter)[] Letters =
+        {
+            (EELFShFlags.SHF_WRITE, 'W'), (EELFShFlags.SHF_ALLOC, 'A'), (EELFShFlags.SHF_EXECINSTR, 'X'),
+            (EELFShFlags.SHF_MERGE, 'M'), (EELFShFlags.SHF_STRINGS, 'S'), (EELFShFlags.SHF_INFO_LINK, 'I'),
+            (EELFShFlags.SHF_LINK_ORDER, 'L'), (EELFShFlags.SHF_OS_NONCONFORMING, 'O'), (EELFShFlags.SHF_GROUP, 'G'),
+            (EELFShFlags.SHF_TLS, 'T'), (EELFShFlags.SHF_MASKOS, 'o'), (EELFShFlags.SHF_AMD64_LARGE, 'l'),
+            (EELFShFlags.SHF_ORDERED, 'p'), (EELFShFlags.SHF_EXCLUDE, 'E')
+        };
+
+        public static string ToFriendlyString(this EELFShFlags flags)
+        {
+            string result = "";
+            foreach (var (flag, letter) in Letters)
+            {
+                if ((flags & flag) != 0)
+                {
+                    result += letter;
+                }
+            }
+            return result;
+        }
+    }
 }
