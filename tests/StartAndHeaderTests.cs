@@ -37,6 +37,9 @@ namespace ELFViewerConsole.Tests
         public void TextFileIsNotElf()
         {
             Assert.Contains("File is not a valid ELF file. Aborting...", Run(Data("sample.s"), "-hs"));
+            var ef = new ElfViewerConsole.ELFModel.ELFFormat.ELFFile(Data("sample.s"));
+            ef.LoadFile();
+            Assert.Empty(ef.GetProgramHeaderTables());
         }
 
         [Fact]

@@ -30,6 +30,9 @@ namespace ELFViewerConsole.Tests
         public void RelocatableObjectHasNoProgramHeaders()
         {
             Assert.Contains("Program header tables do not exist.", Run(Data("sample64.o"), "-ps"));
+            var ef = new ElfViewerConsole.ELFModel.ELFFormat.ELFFile(Data("sample64.o"));
+            ef.LoadFile();
+            Assert.Empty(ef.GetProgramHeaderTables());
         }
 
         [Theory]

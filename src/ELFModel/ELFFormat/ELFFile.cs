@@ -128,15 +128,17 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
         }
 
         /// <summary>
-        /// Unlike the other getters this does not check existence, so it throws when
-        /// ProgramHeaderTables is null and yields nothing useful when the table array was never
-        /// built.
+        /// Like the other getters this checks existence, so it yields nothing on an invalid file
+        /// or when the table array was never built.
         /// </summary>
         public IEnumerable<ELFProgramHeaderTable> GetProgramHeaderTables()
         {
-            foreach (ELFProgramHeaderTable programHeaderTable in ProgramHeaderTables)
+            if (ExistsProgramHeaderTable())
             {
-                yield return programHeaderTable;
+                foreach (ELFProgramHeaderTable programHeaderTable in ProgramHeaderTables)
+                {
+                    yield return programHeaderTable;
+                }
             }
         }
 
