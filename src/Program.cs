@@ -58,7 +58,7 @@ namespace ELFViewerConsole
                 return;
             }
 
-            ConsoleOutput consoleParser = new ConsoleOutput(ef);
+            ConsoleOutput consoleOutput = new ConsoleOutput(ef);
 
             // Output order is fixed by the order of these checks, not by the order of the
             // arguments. The -as and -ad flags are not checked here because HandleCmdOption has
@@ -66,43 +66,43 @@ namespace ELFViewerConsole
             var cmdOptions = cmdArgs.GetOptions();
             if (cmdOptions[CmdLineArgs.OptStrGeneralFileInfo].active)
             {
-                consoleParser.PrintGeneralFileInfo();
+                consoleOutput.PrintGeneralFileInfo();
             }
             if (cmdOptions[CmdLineArgs.OptStrELFHeaderShort].active)
             {
-                consoleParser.PrintElfHeaderShort();
+                consoleOutput.PrintElfHeaderShort();
             }
             if (cmdOptions[CmdLineArgs.OptStrELFHeaderDetailed].active)
             {
-                consoleParser.PrintElfHeaderDetailed();
+                consoleOutput.PrintElfHeaderDetailed();
             }
             if (cmdOptions[CmdLineArgs.OptStrProgramHeaderTableShort].active)
             {
-                consoleParser.PrintProgramHeaderTableShort();
+                consoleOutput.PrintProgramHeaderTableShort();
             }
             if (cmdOptions[CmdLineArgs.OptStrProgramHeaderTableDetailed].active)
             {
-                consoleParser.PrintProgramHeaderTableDetailed();
+                consoleOutput.PrintProgramHeaderTableDetailed();
             }
             if (cmdOptions[CmdLineArgs.OptStrSectionHeaderTableShort].active)
             {
-                consoleParser.PrintSectionHeaderTableShort();
+                consoleOutput.PrintSectionHeaderTableShort();
             }
             if (cmdOptions[CmdLineArgs.OptStrSectionHeaderTableDetailed].active)
             {
-                consoleParser.PrintSectionHeaderTableDetailed();
+                consoleOutput.PrintSectionHeaderTableDetailed();
             }
             if (cmdOptions[CmdLineArgs.OptStrSymbolTablesShort].active)
             {
-                consoleParser.PrintSymbolTablesShort();
+                consoleOutput.PrintSymbolTablesShort();
             }
             if (cmdOptions[CmdLineArgs.OptStrSymbolTablesDetailed].active)
             {
-                consoleParser.PrintSymbolTablesDetailed();
+                consoleOutput.PrintSymbolTablesDetailed();
             }
             if (cmdOptions[CmdLineArgs.OptStrNoteTables].active)
             {
-                consoleParser.PrintNoteTables();
+                consoleOutput.PrintNoteTables();
             }
         }
     }

@@ -159,9 +159,9 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
         {
             if (ExistsSymbolTables())
             {
-                foreach (ELFSymbolTable ELFSymbolTable in SymbolTables)
+                foreach (ELFSymbolTable symbolTable in SymbolTables)
                 {
-                    yield return ELFSymbolTable;
+                    yield return symbolTable;
                 }
             }
         }
