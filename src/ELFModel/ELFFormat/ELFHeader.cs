@@ -193,9 +193,9 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
             {
                 // In 32-bit files these three fields are 4 bytes each, widened to 64-bit values so
                 // callers need one type; the length argument keeps the displayed size at 4.
-                E_Entry = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_ENTRY", 4);    // Convert uint to ulong
-                E_Phoff = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_PHOFF", 4);
-                E_Shoff = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_SHOFF", 4);
+                E_Entry = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_ENTRY", ELFLengthEnum.WORD);    // Convert uint to ulong
+                E_Phoff = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_PHOFF", ELFLengthEnum.WORD);
+                E_Shoff = new ELFElem64(fDataReader.Position, fDataReader.ReadUInt32(), "E_SHOFF", ELFLengthEnum.WORD);
             }
 
             //// If ELF Class is 32/64 Bit this position is the 36/48 byte
