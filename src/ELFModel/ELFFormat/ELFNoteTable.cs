@@ -32,8 +32,8 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
             noteEntries = new List<ELFNote>();
 
             ulong fileSize = (ulong)ElfFile.FileSize;
-            ulong sectionStart = (ulong)SectionHeaderTable.Sh_Offset.Value;
-            ulong sectionSize = (ulong)SectionHeaderTable.Sh_Size.Value;
+            ulong sectionStart = SectionHeaderTable.Sh_Offset.Value;
+            ulong sectionSize = SectionHeaderTable.Sh_Size.Value;
             // Offset and size are clamped to the file so a bad section header cannot push reads
             // past the end.
             if (sectionStart > fileSize)
@@ -55,11 +55,11 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
                 uint descrsz = ElfFile.FileData.ReadUInt32();
                 uint type = ElfFile.FileData.ReadUInt32();
 
-                ulong remaining = sectionEnd - (ulong)ElfFile.FileData.Position;
+                ulong remaining = sectionEnd - ElfFile.FileData.Position;
                 ulong alignedNameSize = ((ulong)namesz + 3) & ~3UL;
                 // Stops at a note whose padded name plus descriptor would run past the section
                 // end, dropping it and anything after.
-                if (alignedNameSize + (ulong)descrsz > remaining)
+                if (alignedNameSize + descrsz > remaining)
                 {
                     break;
                 }
