@@ -107,7 +107,7 @@ namespace ElfViewerConsole.ELFModel.ELFFormat
         public ELFElem16 E_ShEntSize { get; private set; }
 
         /// <summary>
-        /// Gets or sets Section Héader Entries Value
+        /// Gets or sets Section Header Entries Value
         /// </summary> 
         public ELFElem16 E_ShNum { get; private set; }
 
